@@ -1,0 +1,49 @@
+using Keysight.ApiCoreLibraries;
+using System;
+using System.Security.Permissions;
+using System.Xml.Serialization;
+using Bridge = Keysight.KtM9353A.Bridge;
+
+namespace Keysight.KtM9353AEx
+{
+    public class KtM9353AExPeripheralCollectionMax6627 : KapiTreeNode
+    {
+        #region Constructors
+
+        internal KtM9353AExPeripheralCollectionMax6627(String name, KapiTreeNode parent, object cppApiObject) : base(name, parent, cppApiObject)
+        {
+        }
+
+        #endregion
+
+        #region Properties for child objects (< Apispy:Property category="Child Object" />)
+
+        #endregion
+
+        #region Simple and 1D array public properties (< ApiRole:Property />
+
+
+        #endregion
+
+        #region Public Methods (< ApiRole:Function />)
+        public Double ReadTemperature()
+        {
+            return CppApi.ReadTemperature();
+        }
+
+
+        #endregion
+
+        #region Underlying C++ API. This is used for inter-operation, and should NOT be public.
+
+        private Bridge.KtM9353AExPeripheralCollectionMax6627 CppApi
+        {
+            get
+            {
+                return _cppApiObject as Bridge.KtM9353AExPeripheralCollectionMax6627;
+            }
+        }
+
+        #endregion
+    }
+}
