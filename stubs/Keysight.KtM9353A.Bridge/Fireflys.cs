@@ -82,9 +82,7 @@ namespace Keysight.KtM9353A.Bridge
         }
     }
 
-    /// <summary>
-    /// Channel settings as applied to the transceiver, and as changed since.
-    /// </summary>
+    // Channel settings as applied to the transceiver, and as changed since.
     internal class ChannelBank<T>
         where T : struct
     {

@@ -104,10 +104,8 @@ namespace Keysight.KtM9353A.Bridge
         }
     }
 
-    /// <summary>
-    /// The transfer queue that memory writers and readers share. The samples they move go to and from
-    /// FPGA players and capture engines that the simulated module does not model.
-    /// </summary>
+    // The transfer queue that memory writers and readers share. The samples they move go to and from
+    // FPGA players and capture engines that the simulated module does not model.
     public abstract class MemoryTransferQueue
     {
         private const int SampleBitWidth = 64;

@@ -27,9 +27,7 @@ namespace Keysight.KtM9353A.Bridge
         }
     }
 
-    /// <summary>
-    /// Readings of the simulated module that no call can set.
-    /// </summary>
+    // Readings of the simulated module that no call can set.
     internal static class Nominal
     {
         public const double BoardTemperature = 45.0;
@@ -50,9 +48,7 @@ namespace Keysight.KtM9353A.Bridge
         public const double FireflySignal = 0.55;
     }
 
-    /// <summary>
-    /// Bytes of the module, read and written little-endian, 1 to 8 bytes at a time.
-    /// </summary>
+    // Bytes of the module, read and written little-endian, 1 to 8 bytes at a time.
     internal class MemoryArea
     {
         private readonly byte[] mBytes;

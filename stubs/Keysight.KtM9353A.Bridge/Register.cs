@@ -13,10 +13,8 @@ namespace Keysight.KtM9353A.Bridge
 
         public bool ForceWrite { get; set; }
 
-        /// <summary>
-        /// Reads register definitions, one register a line: group, register, then fields as name:lowestBit:width.
-        /// Blank lines and lines starting with # are skipped.
-        /// </summary>
+        // Reads register definitions, one register a line: group, register, then fields as name:lowestBit:width.
+        // Blank lines and lines starting with # are skipped.
         public void CreateRegisters(string filePath)
         {
             foreach (string[] words in ReadLines(filePath))
@@ -37,10 +35,8 @@ namespace Keysight.KtM9353A.Bridge
             }
         }
 
-        /// <summary>
-        /// Runs a script, one command a line: "write group register hexValue" or "read group register".
-        /// Returns the values read, in hexadecimal, ';'-separated.
-        /// </summary>
+        // Runs a script, one command a line: "write group register hexValue" or "read group register".
+        // Returns the values read, in hexadecimal, ';'-separated.
         public string ExecuteScript(string filePath)
         {
             var results = new List<string>();
