@@ -184,7 +184,8 @@ namespace Keysight.KtM9353A.Bridge
 
         public double ReadOutputPower(Ltc3880PhaseEx phase)
         {
-            return Reading(At(phase, OutputVoltageOffset)) * Reading(At(phase, OutputCurrentOffset));
+            Sample();
+            return Get(At(phase, OutputVoltageOffset)) * Get(At(phase, OutputCurrentOffset));
         }
 
         public double ReadOutputCurrent(Ltc3880PhaseEx phase)

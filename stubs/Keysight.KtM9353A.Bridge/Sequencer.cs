@@ -83,7 +83,7 @@ namespace Keysight.KtM9353A.Bridge
             int deepest = 0;
             foreach (string[] statement in entry.Statements)
             {
-                depth += statement[0] == "LoopBegin" ? 1 : statement[0] == "LoopEnd" ? -1 : 0;
+                depth += LoopDepthChange(statement[0]);
                 deepest = Math.Max(deepest, depth);
             }
             return deepest;
@@ -111,6 +111,11 @@ namespace Keysight.KtM9353A.Bridge
             entry.Handle = ++mLastHandle;
             mEntries.Add(entry.Handle, entry);
             return entry;
+        }
+
+        internal static int LoopDepthChange(string statementKind)
+        {
+            return statementKind == "LoopBegin" ? 1 : statementKind == "LoopEnd" ? -1 : 0;
         }
 
         // A sequence file holds one statement a line, as GetStatement gives it.
@@ -289,7 +294,7 @@ namespace Keysight.KtM9353A.Bridge
             {
                 string[] statement = Statements[index];
                 string kind = statement[0];
-                depth += kind == "LoopBegin" ? 1 : kind == "LoopEnd" ? -1 : 0;
+                depth += KtM9353AExResourceSequencer.LoopDepthChange(kind);
                 if (depth < 0)
                 {
                     problems.Add("LoopEnd at " + index + " has no LoopBegin");
