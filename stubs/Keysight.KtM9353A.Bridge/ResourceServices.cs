@@ -461,10 +461,24 @@ namespace Keysight.KtM9353A.Bridge
             { "SequencerStop", new Settings() },
         };
 
-        // Generating an action drives hardware that the simulated module does not model.
+        private readonly KtM9353AExResourceSequencerChannel mChannel;
+
+        internal KtM9353AExResourceAction(KtM9353AExResourceSequencerChannel channel)
+        {
+            mChannel = channel;
+        }
+
         public void GenerateAction(string name)
         {
             Check.Find(mActions, name, "action");
+            if (name == "SequencerStart")
+            {
+                mChannel.InitiateGeneration();
+            }
+            else
+            {
+                mChannel.AbortGeneration();
+            }
         }
 
         public void GetSupportedActions(ref StringVector actions)

@@ -374,11 +374,12 @@ namespace Keysight.KtM9353A.Bridge
             return mContinuousMode;
         }
 
-        // Generation goes on until AbortGeneration; the samples go to outputs that the simulated module does not model.
+        // In continuous mode generation goes on until AbortGeneration; otherwise the burst ends within this call.
+        // The samples go to outputs that the simulated module does not model.
         public void InitiateGeneration()
         {
             Check.That(mLoadedHandle != 0, "Nothing is loaded to generate.");
-            mGenerating = true;
+            mGenerating = mContinuousMode;
         }
 
         public void Load(int handle)

@@ -122,11 +122,11 @@ namespace Keysight.KtM9353A.Bridge
             Peripherals_ = new KtM9353AExPeripheralCollection();
             RawTriggers_ = new KtM9353AExRawTriggerCollection();
             Boards_ = new KtM9353AExBoardCollection();
-            Action_ = new KtM9353AExResourceAction();
+            Sequencer_ = new KtM9353AExResourceSequencer(RawTriggers_);
+            Action_ = new KtM9353AExResourceAction(Sequencer_.Channel_);
             Crossbar_ = new KtM9353AExResourceCrossbar();
             MemoryWriters_ = new KtM9353AExMemoryWriterCollection();
             MemoryReaders_ = new KtM9353AExMemoryReaderCollection();
-            Sequencer_ = new KtM9353AExResourceSequencer(RawTriggers_);
             Fireflys_ = new KtM9353AExFireflyCollection();
             RemoteHeads_ = new KtM9353AExRemoteHeadCollection();
         }

@@ -262,6 +262,12 @@ namespace Keysight.KtM9353AEx.Tests
             channel.GetStatus(out halted, out busy, out error, out string stopped, out pc);
             Assert.True(halted && !busy);
             Assert.NotEqual(running, stopped);
+
+            channel.SetContinuousMode(false);
+            channel.InitiateGeneration();
+            channel.GetStatus(out halted, out busy, out error, out string burst, out pc);
+            Assert.True(halted && !busy);
+            Assert.Equal(stopped, burst);
         }
 
         [Fact]

@@ -267,7 +267,8 @@ namespace Keysight.KtM9353AEx.Tests
         [Fact]
         public void ActionsKeepTheirSourceAndMode()
         {
-            KtM9353AExResourceAction action = Modules.Open("Services-Action").Action;
+            KtM9353AExResource resource = Modules.Open("Services-Action");
+            KtM9353AExResourceAction action = resource.Action;
             action.GetSupportedActions(out string[] names);
             string name = names[0];
             action.GetSupportedSources(out TriggerSourceEx[] sources);
@@ -282,7 +283,18 @@ namespace Keysight.KtM9353AEx.Tests
             action.SetModeContinuous(name, TriggerSynchronizationEx.Immediate, 3e-6);
             Assert.Equal(TriggerSynchronizationEx.Immediate, action.GetSyncMode(name));
             Assert.Equal(3e-6, action.GetDelay(name));
-            action.GenerateAction(name);
+
+            Assert.Throws<KapiException>(() => action.GenerateAction("SequencerStart"));
+            resource.Sequencer.AddWaveformSegment(Modules.HostFile("1"), "One", 1, new[] { 1 }, true);
+            KtM9353AExResourceSequencerChannel channel = resource.Sequencer.Channel;
+            channel.Load(1);
+            channel.SetContinuousMode(true);
+            action.GenerateAction("SequencerStart");
+            channel.GetStatus(out bool halted, out bool busy, out bool error, out string state, out long pc);
+            Assert.True(busy && !halted);
+            action.GenerateAction("SequencerStop");
+            channel.GetStatus(out halted, out busy, out error, out state, out pc);
+            Assert.True(halted && !busy);
 
             Assert.Throws<KapiException>(() => action.GenerateAction("Explode"));
             Assert.Throws<KapiException>(() => action.SetSource("Explode", TriggerSourceEx.Software));
