@@ -45,7 +45,7 @@ namespace Keysight.KtM9353AEx
 
         /// <summary>
         /// wordSize - How many sequential bytes to read.
-        /// prompt - Specify the I2C MSB prompt byte.  When WriteSize = 2, specify the 16 bit prompt,
+        /// prompt - Specify the I2C MSB prompt byte.  When WordSize = 2, specify the 16 bit prompt,
         ///
         /// Public method: Read
         /// Read bytes from current slave address.

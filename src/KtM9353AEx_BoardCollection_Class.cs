@@ -112,7 +112,7 @@ namespace Keysight.KtM9353AEx
         }
         /// <summary>
         /// Public property: AvailableFpgaVersions
-        /// Specify the version of the FPGA core, if detected.
+        /// Return semi-colon delimited list of available FPGA image versions.
         /// </summary>
         public string AvailableFpgaVersions
         {
