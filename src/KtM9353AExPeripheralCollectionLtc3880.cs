@@ -16,7 +16,7 @@ namespace Keysight.KtM9353AEx
 
         #endregion
 
-        #region Properties for child objects (< Apispy:Property category="Child Object" />)
+        #region Properties for child objects (< ApiRole:Property category="Child Object" />)
 
         #endregion
 

@@ -36,7 +36,7 @@ namespace Keysight.KtM9353AEx
 
         #endregion
 
-        #region Properties for child objects (< Apispy:Property category="Child Object" />)
+        #region Properties for child objects (< ApiRole:Property category="Child Object" />)
 
         public KtM9353AExResourceABus ABus { get; private set; }
 

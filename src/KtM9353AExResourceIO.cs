@@ -15,8 +15,6 @@ namespace Keysight.KtM9353AEx
       }
       #endregion
 
-      #region FASTPATH H30 Managed API
-
       #region Properties
       public int PeekPokeBar
       {
@@ -76,7 +74,6 @@ namespace Keysight.KtM9353AEx
       {
          return CppApi.GetLinks().ToArray();
       }
-      #endregion
       #endregion
 
       #region Private Members

@@ -14,8 +14,6 @@ namespace Keysight.KtM9353AEx
       }
       #endregion
 
-      #region FASTPATH H30 Managed API
-
       #region Properties
       public bool Enabled
       {
@@ -42,19 +40,11 @@ namespace Keysight.KtM9353AEx
       {
          CppApi.Insert(value);
       }
-      #endregion
 
-      #endregion
-
-      #region K14 Managed API
-
-      #region Methods
       public void Print(string filePath)
       {
          CppApi.Print(filePath);
       }
-      #endregion
-
       #endregion
 
       #region Private Members
