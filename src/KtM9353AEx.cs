@@ -55,7 +55,7 @@ namespace Keysight.KtM9353AEx
         /// <summary>
         /// instance - The instrument driver session.
         /// </summary>
-        public KtM9353AEx(IntPtr instance) : this("", null, new Keysight.KtM9353A.Bridge.KtM9353AEx((System.IntPtr)(instance))) 
+        public KtM9353AEx(IntPtr instance) : this("", null, new Keysight.KtM9353A.Bridge.KtM9353AEx(instance)) 
         {}
 
 		public IntPtr Instance

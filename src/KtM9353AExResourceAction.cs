@@ -39,9 +39,9 @@ namespace Keysight.KtM9353AEx
 
 		public void GetSupportedActions(out String[] actions)
 		{
-			Bridge.StringVector a_ = null;
-            CppApi.GetSupportedActions(ref a_);
-            actions = a_.ToArray();
+			Bridge.StringVector supportedActions = null;
+            CppApi.GetSupportedActions(ref supportedActions);
+            actions = supportedActions.ToArray();
 		}
 
 		public void GetSupportedSources(out TriggerSourceEx[] sources)

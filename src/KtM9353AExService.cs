@@ -20,8 +20,7 @@ namespace Keysight.KtM9353AEx
                     }
                     else
                     {
-                        var primaryResourceString = this.CppApi.GetPrimaryResource().GetName();
-                        this.mPrimaryResource = resources[primaryResourceString];
+                        this.mPrimaryResource = resources[this.CppApi.GetPrimaryResource().GetName()];
                     }
                 }
                 return this.mPrimaryResource;
